@@ -1,0 +1,19 @@
+namespace SELBERO.DeviceSelector.General
+{
+	/// <summary>The program's messages. Language holds their texts.</summary>
+	public enum enumText
+	{
+		MSG_DEVICE_ADDED,
+		MSG_DEVICE_UPDATED,
+		MSG_GROUP_ADDED,
+		MSG_GROUP_UPDATED,
+		MSG_DEVICE_ALREADY_INSTALLED,
+		MSG_IMPORT_FAILED,
+		MSG_DELETE_DEVICE,
+		MSG_DELETE_GROUP,
+		MSG_DELETE_SELECTED_GROUPS,
+		MSG_DELETE_FAILED,
+		MSG_CHANGESTATE_FAILED,
+		MSG_FRAME_HINT
+	}
+}
