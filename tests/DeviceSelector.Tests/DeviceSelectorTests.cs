@@ -188,6 +188,7 @@ namespace SELBERO.DeviceSelector.Tests
 			string pf = Package("one.pfdef", Device("P", "", "2024-01-01", "DeviceIcon='p.ico' DtmName='My Dtm' DtmPath='PFMyDtm'"), "p.ico");
 			string uc = Package("two.UCGSDEF", Device("U1", "G", "2024-01-01") + Device("U2", "G", "2024-01-01"));
 			string vk = Package("three.vkdef", Device("K", "", ""));
+			Installed("VARIKONT-L/PFVARIKONTLDTM", Device("L", "", "", "Id='p2'"), "p2");
 			Run(new string[0], Click("btImport"), Choose(pf, uc, vk), Answer(DialogResult.OK), Answer(DialogResult.OK), Answer(DialogResult.OK),
 				OnMain(f => Assert.Equal("K", List(f).SelectedItems[0].Text)), Exit());
 			Assert.Equal(new[] { "The device 'P' was added.", "The device group 'G' was added.", "The device 'K' was added." }, m_Messages);
@@ -195,8 +196,8 @@ namespace SELBERO.DeviceSelector.Tests
 			Assert.True(File.Exists(Path.Combine(package, "p.ico")));
 			Assert.Contains("Id=\"" + Path.GetFileName(package) + "\" DeviceName=\"P\"", File.ReadAllText(Path.Combine(Consts.DeviceListPath, "PFMyDtm", "DEVICELIST.XML")));
 			Assert.Contains("DtmName=\"UC-18GS Dtm\"", File.ReadAllText(Path.Combine(Consts.DeviceListPath, "PFUC18GSDtm", "DEVICELIST.XML")));
-			Assert.True(File.Exists(Path.Combine(Consts.DeviceListPath, "VARIKONT-L", "PFVARIKONTLDTM", "DEVICELIST.XML")));
-			Run(new string[0], OnMain(f => Assert.Equal(new[] { "K|V|||True|False", "P|V||2024-01-01|True|True", "U1|V|G|2024-01-01|True|False", "U2|V|G|2024-01-01|True|False" }, Rows(f))), Exit());
+			Assert.Contains("DeviceName=\"K\"", File.ReadAllText(Path.Combine(Consts.DeviceListPath, "VARIKONT-L", "PFVARIKONTLDTM", "DEVICELIST.XML")));
+			Run(new string[0], OnMain(f => Assert.Equal(new[] { "K|V|||True|False", "L|V|||True|False", "P|V||2024-01-01|True|True", "U1|V|G|2024-01-01|True|False", "U2|V|G|2024-01-01|True|False" }, Rows(f))), Exit());
 		}
 
 		[Fact]
