@@ -75,7 +75,7 @@ namespace SELBERO.DeviceSelector.Tests
 			Assert.Equal(steps.Length, next);
 		}
 
-		private static Step OnMain(Action<Form> act) { return Tuple.Create("frmMain", act); }
+		private static Step OnMain(Action<Form> act) { return new Step("frmMain", act); }
 		private static Step Click(string name) { return OnMain(f => PerformClick(f, name)); }
 		private static Step Exit() { return Click("mnExit"); }
 
@@ -95,9 +95,9 @@ namespace SELBERO.DeviceSelector.Tests
 		/// <summary>Records the text of the message box on top and answers it.</summary>
 		private Step Answer(DialogResult result)
 		{
-			return Tuple.Create<string, Action<Form>>("MessageBoxForm", f =>
+			return new Step("MessageBoxForm", f =>
 			{
-				m_Messages.Add((string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+				m_Messages.Add(Get<string>(f, "msgbox_text"));
 				f.DialogResult = result;
 			});
 		}
@@ -105,7 +105,7 @@ namespace SELBERO.DeviceSelector.Tests
 		/// <summary>Picks files in the open file dialog on top.</summary>
 		private static Step Choose(params string[] files)
 		{
-			return Tuple.Create<string, Action<Form>>("DialogForm", f =>
+			return new Step("DialogForm", f =>
 			{
 				f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = "\"" + String.Join("\" \"", files) + "\"";
 				f.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
@@ -123,7 +123,7 @@ namespace SELBERO.DeviceSelector.Tests
 		/// <summary>Picks a language in the options dialog on top and closes it with the button named.</summary>
 		private static Step Pick(string language, string button)
 		{
-			return Tuple.Create<string, Action<Form>>("frmOptions", f =>
+			return new Step("frmOptions", f =>
 			{
 				Get<ComboBox>(f, "cbLanguage").SelectedItem = language;
 				PerformClick(f, button);
@@ -330,7 +330,7 @@ namespace SELBERO.DeviceSelector.Tests
 		[Fact]
 		public void About_ShowsNameVersionAndLogo()
 		{
-			Run(new string[0], Click("mnAbout"), Tuple.Create<string, Action<Form>>("frmAbout", f =>
+			Run(new string[0], Click("mnAbout"), new Step("frmAbout", f =>
 			{
 				Assert.Equal("DTM Device Selector", Get<Label>(f, "lblName").Text);
 				Assert.Equal("Version " + typeof(Program).Assembly.GetName().Version, Get<Label>(f, "lblVersion").Text);
