@@ -41,8 +41,9 @@ namespace SELBERO.DeviceSelector.Classes.General
 				d.DtmName = Attr(e, "DtmName");
 				d.DtmPath = Attr(e, "DtmPath");
 				d.Active = String.Compare(Attr(e, "Active"), "false", true) != 0;
-				if (Attr(e, "VersionDate") != "")
-					d.VersionDate = DateTime.ParseExact(Attr(e, "VersionDate"), DATE_FORMAT, CultureInfo.InvariantCulture);
+				string date = Attr(e, "VersionDate");
+				if (date != "")
+					d.VersionDate = DateTime.ParseExact(date, DATE_FORMAT, CultureInfo.InvariantCulture);
 				// A relative icon path lies in the package's folder.
 				d.DeviceIcon = Attr(e, "DeviceIcon");
 				if (d.DeviceIcon != "")
