@@ -216,6 +216,7 @@ private Label lblNoDtmsAvailable;
 				{
 					foreach (string fileName in fileNames)
 					{
+						ZipFile ufile = null;
 						try
 						{
 							string fileLastName = Path.GetFileName(fileName);
@@ -224,7 +225,7 @@ private Label lblNoDtmsAvailable;
 							string fileType = Path.GetExtension(fileName).ToLower();
 							Guid guid = Guid.NewGuid();
 
-							ZipFile ufile = ZipFile.Read(fileName);
+							ufile = ZipFile.Read(fileName);
 							if (fileType.StartsWith("."))
 								fileType = fileType.Substring(1);
 
@@ -245,10 +246,9 @@ private Label lblNoDtmsAvailable;
 							//Now check all of components for allread existing in DeviceList
 							List<Tuple<DeviceDescriptorList, DeviceDescriptor>> delList = new List<Tuple<DeviceDescriptorList, DeviceDescriptor>>();
 							bool first = false;
-							// Only the first existing match can trigger the prompt. As soon as one
-							// device of the package is found installed, the remaining devices are
-							// not checked. An installed device without a version date is not
-							// queued for removal.
+							// Only the first existing match can trigger the prompt. Every device
+							// of the package is checked and each installed one is queued for
+							// removal, except one without a version date.
 							foreach (DeviceDescriptor d in ddl)
 							{
 								DeviceDescriptor desc = null;
@@ -299,8 +299,6 @@ private Label lblNoDtmsAvailable;
 										break;
 									}
 								}
-								if (desc != null)
-									break;
 							}
 
 							//extract files
@@ -333,6 +331,7 @@ private Label lblNoDtmsAvailable;
 							foreach (var deldesc in delList)
 							{
 								deldesc.Item1.DeleteEntry(deldesc.Item2);
+								deldesc.Item1.SaveDeviceList();
 							}
 							//now update/create the descriptorlist
 							DeviceDescriptorList data = null;
@@ -388,6 +387,11 @@ private Label lblNoDtmsAvailable;
 						{
 							if (!(ex is ExceptionUserCancel))
 								Msg.Show(enumText.MSG_IMPORT_FAILED, ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Information);
+						}
+						finally
+						{
+							if (ufile != null)
+								ufile.Dispose();
 						}
 					}
 				}
@@ -531,6 +535,7 @@ private Label lblNoDtmsAvailable;
 							Msg.Show(enumText.MSG_CHANGESTATE_FAILED, ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
 							//Change back!
 							dd.Active = !e.Item.Checked;
+							e.Item.Checked = dd.Active;
 						}
 					}
 				}

@@ -203,26 +203,27 @@ namespace SELBERO.DeviceSelector.Tests
 		[Fact]
 		public void Import_AsksBeforeAnOlderPackageReplacesTheInstalledOne()
 		{
-			string dir = Installed("PFMyDtm", Device("P", "", "2024-01-01", "Id='old' DtmName='D' DtmPath='PFMyDtm'"), "old");
+			string dir = Installed("PFMyDtm", Device("P", "", "2024-01-01", "Id='old' DtmName='D' DtmPath='PFMyDtm'") + Device("Q", "", "2024-01-01", "Id='q'"), "old", "q");
 			string older = Package("older.pfdef", Device("P", "", "2023-01-01", "DtmName='D' DtmPath='PFMyDtm'"));
-			string newer = Package("newer.pfdef", Device("P", "", "2025-01-01", "DtmName='D' DtmPath='PFMyDtm'"));
+			// Each device of a package replaces its installed one, not only the first.
+			string newer = Package("newer.pfdef", Device("P", "G", "2025-01-01", "DtmName='D' DtmPath='PFMyDtm'") + Device("Q", "G", "2025-01-01", "DtmName='D' DtmPath='PFMyDtm'"));
 			Run(new string[0], Click("btImport"), Choose(older), Answer(DialogResult.No),
 				OnMain(f =>
 				{
-					Assert.Equal(new[] { "P|V||2024-01-01|True|False" }, Rows(f));
-					Assert.Equal(new[] { "old" }, Directory.GetDirectories(dir).Select(Path.GetFileName));
+					Assert.Equal(new[] { "P|V||2024-01-01|True|False", "Q|V||2024-01-01|True|False" }, Rows(f));
+					Assert.Equal(new[] { "old", "q" }, Directory.GetDirectories(dir).Select(Path.GetFileName).OrderBy(d => d));
 					PerformClick(f, "btImport");
 				}),
 				Choose(older), Answer(DialogResult.Yes), Answer(DialogResult.OK),
 				OnMain(f =>
 				{
-					Assert.Equal(new[] { "P|V||2023-01-01|True|False" }, Rows(f));
+					Assert.Equal(new[] { "P|V||2023-01-01|True|False", "Q|V||2024-01-01|True|False" }, Rows(f));
 					Assert.DoesNotContain("old", Directory.GetDirectories(dir).Select(Path.GetFileName));
 					PerformClick(f, "btImport");
 				}),
-				Choose(newer), Answer(DialogResult.OK), OnMain(f => Assert.Equal(new[] { "P|V||2025-01-01|True|False" }, Rows(f))), Exit());
+				Choose(newer), Answer(DialogResult.OK), OnMain(f => Assert.Equal(new[] { "P|V|G|2025-01-01|True|False", "Q|V|G|2025-01-01|True|False" }, Rows(f))), Exit());
 			string ask = "The device 'P' is already installed in a newer version. Replace it anyway?";
-			Assert.Equal(new[] { ask, ask, "The device 'P' was updated.", "The device 'P' was updated." }, m_Messages);
+			Assert.Equal(new[] { ask, ask, "The device 'P' was updated.", "The device group 'G' was updated." }, m_Messages);
 			Assert.Single(Directory.GetDirectories(dir));
 		}
 
