@@ -160,14 +160,13 @@ private Label lblNoDtmsAvailable;
 					string imageIndex = null;
 					if (d.DeviceIcon != "")
 					{
-						string icon = d.DeviceIcon;
-						if (File.Exists(icon))
+						if (File.Exists(d.DeviceIcon))
 						{
 							// The image key matches the item key, so the two stay paired. A
 							// missing icon file leaves the item without an image instead of
 							// failing.
 							imageIndex = pdd.DeviceListDir + d.Id;
-							imgList.Images.Add(imageIndex, new Icon(icon));
+							imgList.Images.Add(imageIndex, new Icon(d.DeviceIcon));
 						}
 					}
 					ListViewItem item = lsvList.Items.Add(pdd.DeviceListDir + d.Id, d.DeviceName, imageIndex);
@@ -223,7 +222,6 @@ private Label lblNoDtmsAvailable;
 							// The extension is lower-cased and stripped of its dot further down,
 							// so "X.PFDEF" compares equal to CDEF_EXTENSION.
 							string fileType = Path.GetExtension(fileName).ToLower();
-							Guid guid = Guid.NewGuid();
 
 							ufile = ZipFile.Read(fileName);
 							if (fileType.StartsWith("."))
@@ -236,9 +234,7 @@ private Label lblNoDtmsAvailable;
 							// time.
 							ufile["DEVICELIST.XML"].Extract(Path.GetTempPath(), ExtractExistingFileAction.OverwriteSilently);
 
-							string t = Path.GetTempPath();
-							guid = Guid.NewGuid();
-							DeviceDescriptorList devD = new DeviceDescriptorList(t, guid.ToString());
+							DeviceDescriptorList devD = new DeviceDescriptorList(Path.GetTempPath(), Guid.NewGuid().ToString());
 							if (devD.Count == 0)
 								throw new Exception(fileLastName + " invalid: DEVICELIST.XML is empty.");
 
@@ -342,10 +338,9 @@ private Label lblNoDtmsAvailable;
 								data = delList[0].Item1;
 							else
 							{
-								string pdv = Path.Combine(Consts.DeviceListPath, ddl[0].DtmPath);
 								foreach (DeviceDescriptorList ldd in m_DescList)
 								{
-									if (String.Compare(ldd.DeviceListDir, pdv, true) == 0)
+									if (String.Compare(ldd.DeviceListDir, destPath, true) == 0)
 									{
 										data = ldd;
 										break;
@@ -353,7 +348,7 @@ private Label lblNoDtmsAvailable;
 								}
 								if (data == null)
 								{
-									data = new DeviceDescriptorList() { DeviceListDir = pdv };
+									data = new DeviceDescriptorList() { DeviceListDir = destPath };
 									m_DescList.Add(data);
 								}
 							}
@@ -446,16 +441,14 @@ private Label lblNoDtmsAvailable;
 					{
 						foreach (ListViewItem item in lsvList.SelectedItems)
 						{
-							DeviceDescriptorList list = null;
 							DeviceDescriptor desc = null;
-							foreach (DeviceDescriptorList pdl in m_DescList)
+							foreach (DeviceDescriptorList list in m_DescList)
 							{
-								desc = pdl.GetDescriptionByName(item.Text);
+								desc = list.GetDescriptionByName(item.Text);
 								//Found device in list
 								if (desc != null)
 								{
 									bool nextToDelete = false;
-									list = pdl;
 									try
 									{
 										list.DeleteEntry(desc);
