@@ -157,7 +157,7 @@ private Label lblNoDtmsAvailable;
 			{
 				foreach (DeviceDescriptor d in pdd.GetDeviceDescriptionList())
 				{
-					string imageIndex = null;
+					string imageKey = null;
 					if (d.DeviceIcon != "")
 					{
 						if (File.Exists(d.DeviceIcon))
@@ -165,11 +165,11 @@ private Label lblNoDtmsAvailable;
 							// The image key matches the item key, so the two stay paired. A
 							// missing icon file leaves the item without an image instead of
 							// failing.
-							imageIndex = pdd.DeviceListDir + d.Id;
-							imgList.Images.Add(imageIndex, new Icon(d.DeviceIcon));
+							imageKey = pdd.DeviceListDir + d.Id;
+							imgList.Images.Add(imageKey, new Icon(d.DeviceIcon));
 						}
 					}
-					ListViewItem item = lsvList.Items.Add(pdd.DeviceListDir + d.Id, d.DeviceName, imageIndex);
+					ListViewItem item = lsvList.Items.Add(pdd.DeviceListDir + d.Id, d.DeviceName, imageKey);
 					item.Tag = d;
 					item.Checked = d.Active;
 					item.SubItems.Add(d.Vendor);
@@ -215,7 +215,7 @@ private Label lblNoDtmsAvailable;
 				{
 					foreach (string fileName in fileNames)
 					{
-						ZipFile ufile = null;
+						ZipFile zipFile = null;
 						try
 						{
 							string fileLastName = Path.GetFileName(fileName);
@@ -223,22 +223,22 @@ private Label lblNoDtmsAvailable;
 							// so "X.PFDEF" compares equal to CDEF_EXTENSION.
 							string fileType = Path.GetExtension(fileName).ToLower();
 
-							ufile = ZipFile.Read(fileName);
+							zipFile = ZipFile.Read(fileName);
 							if (fileType.StartsWith("."))
 								fileType = fileType.Substring(1);
 
-							if (!ufile.ContainsEntry("DEVICELIST.XML"))
+							if (!zipFile.ContainsEntry("DEVICELIST.XML"))
 								throw new Exception(fileLastName + " invalid: File <DEVICELIST.XML> not found.");
 							// DEVICELIST.XML is unpacked to the shared temp folder and overwrites
 							// any earlier copy there, so two imports must not run at the same
 							// time.
-							ufile["DEVICELIST.XML"].Extract(Path.GetTempPath(), ExtractExistingFileAction.OverwriteSilently);
+							zipFile["DEVICELIST.XML"].Extract(Path.GetTempPath(), ExtractExistingFileAction.OverwriteSilently);
 
-							DeviceDescriptorList devD = new DeviceDescriptorList(Path.GetTempPath(), Guid.NewGuid().ToString());
-							if (devD.Count == 0)
+							DeviceDescriptorList packageList = new DeviceDescriptorList(Path.GetTempPath(), Guid.NewGuid().ToString());
+							if (packageList.Count == 0)
 								throw new Exception(fileLastName + " invalid: DEVICELIST.XML is empty.");
 
-							DeviceDescriptor[] ddl = devD.GetDeviceDescriptionList();
+							DeviceDescriptor[] ddl = packageList.GetDeviceDescriptionList();
 							//Now check all of components for allread existing in DeviceList
 							List<Tuple<DeviceDescriptorList, DeviceDescriptor>> delList = new List<Tuple<DeviceDescriptorList, DeviceDescriptor>>();
 							bool first = false;
@@ -309,7 +309,7 @@ private Label lblNoDtmsAvailable;
 							// Each zip entry name is resolved against the device folder. An entry
 							// such as "..\x.dll" therefore rejects the whole archive before
 							// anything is extracted.
-							foreach (ZipEntry entry in ufile)
+							foreach (ZipEntry entry in zipFile)
 							{
 								if (!IsInsideFolder(devPath, Path.Combine(devPath, entry.FileName)))
 									throw new Exception(fileLastName + " invalid: File <" + entry.FileName + "> leads outside the device folder.");
@@ -318,10 +318,10 @@ private Label lblNoDtmsAvailable;
 							ToolFunctionsFile.DirectoryAllowAllAccess(destPath);
 							Directory.CreateDirectory(devPath);
 							ToolFunctionsFile.DirectoryAllowAllAccess(devPath);
-							ufile.ExtractAll(devPath);
-							foreach (string pd in Directory.GetFiles(devPath))
+							zipFile.ExtractAll(devPath);
+							foreach (string filePath in Directory.GetFiles(devPath))
 							{
-								ToolFunctionsFile.FileAllowAllAccess(pd);
+								ToolFunctionsFile.FileAllowAllAccess(filePath);
 							}
 							//We could remove existing entrys now
 							foreach (var deldesc in delList)
@@ -385,8 +385,8 @@ private Label lblNoDtmsAvailable;
 						}
 						finally
 						{
-							if (ufile != null)
-								ufile.Dispose();
+							if (zipFile != null)
+								zipFile.Dispose();
 						}
 					}
 				}
@@ -418,26 +418,26 @@ private Label lblNoDtmsAvailable;
 			{
 				if (lsvList.SelectedItems.Count > 0)
 				{
-					enumText tt;
-					string device = "";
+					enumText msgId;
+					string name = "";
 					if(lsvList.SelectedItems.Count == 1)
 					{
 						// SubItems[2] is the Group column. A device with a group is confirmed as a
 						// group deletion, named by the group.
 						if(!String.IsNullOrEmpty(lsvList.SelectedItems[0].SubItems[2].Text))
 						{
-							tt = enumText.MSG_DELETE_GROUP;
-							device = lsvList.SelectedItems[0].SubItems[2].Text;
+							msgId = enumText.MSG_DELETE_GROUP;
+							name = lsvList.SelectedItems[0].SubItems[2].Text;
 						}
 						else
 						{
-							tt = enumText.MSG_DELETE_DEVICE;
-							device = lsvList.SelectedItems[0].Text;
+							msgId = enumText.MSG_DELETE_DEVICE;
+							name = lsvList.SelectedItems[0].Text;
 						}
 					}
 					else
-						tt = enumText.MSG_DELETE_SELECTED_GROUPS;
-					if (Msg.Show(tt, device, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == System.Windows.Forms.DialogResult.Yes)
+						msgId = enumText.MSG_DELETE_SELECTED_GROUPS;
+					if (Msg.Show(msgId, name, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == System.Windows.Forms.DialogResult.Yes)
 					{
 						foreach (ListViewItem item in lsvList.SelectedItems)
 						{
@@ -448,7 +448,7 @@ private Label lblNoDtmsAvailable;
 								//Found device in list
 								if (desc != null)
 								{
-									bool nextToDelete = false;
+									bool deleteFailed = false;
 									try
 									{
 										list.DeleteEntry(desc);
@@ -456,9 +456,9 @@ private Label lblNoDtmsAvailable;
 									catch (Exception ex)
 									{
 										Msg.Show(enumText.MSG_DELETE_FAILED, ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Information);
-										nextToDelete = true;
+										deleteFailed = true;
 									}
-									if (nextToDelete)
+									if (deleteFailed)
 										break;
 									//if empty delete 
 									if (list.Count == 0)
@@ -570,12 +570,12 @@ private Label lblNoDtmsAvailable;
 		{
 			try
 			{
-				int LangId = Program.MainClass.Language.SelectedIndex;
+				int oldLangIndex = Program.MainClass.Language.SelectedIndex;
 				if (frmOptions.FactoryShowDialog(this))
 				{
 					// The language is written to the registry and applied only when the user
 					// actually changed it.
-					if (LangId != Program.MainClass.Language.SelectedIndex)
+					if (oldLangIndex != Program.MainClass.Language.SelectedIndex)
 					{
 						RegistryHelper.SetRegValue(Registry.CurrentUser, "Software\\Dordevel+Quadalio\\FS Soft\\GardeLor", "", "Language", Program.MainClass.Language.SelectedName);
             ControlLanguageHelper.Update();
